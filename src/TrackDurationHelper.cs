@@ -1,0 +1,43 @@
+using System;
+using Sanford.Multimedia.Midi;
+
+namespace PlayerCore
+{
+    /// <summary>
+    /// Each call loads its own Sequence. The result arrives only through GetDurationCompleted,
+    /// raised from the load-completion callback.
+    /// </summary>
+    public class TrackDurationHelper
+    {
+        private event DurationEventHandler getDurationCompleted;
+
+        public void GetDurationOfFileAsync(string filePath)
+        {
+            Sequence sequence = new Sequence();
+            sequence.LoadCompleted += new EventHandler<System.ComponentModel.AsyncCompletedEventArgs>(sequence_LoadCompleted);
+            sequence.LoadAsync(filePath);
+        }
+
+        void sequence_LoadCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
+        {
+            // GetLength is read as TimeSpan ticks, which are 100 ns units. It must be read before
+            // Dispose, since the sequence is released right after.
+            TimeSpan time = new TimeSpan(((Sequence)sender).GetLength());
+            ((Sequence)sender).Dispose();
+            this.NotifyCompleted(time);
+        }
+
+        public event DurationEventHandler GetDurationCompleted
+        {
+            add { getDurationCompleted += value; }
+            remove { getDurationCompleted -= value; }
+        }
+
+        private void NotifyCompleted(TimeSpan duration)
+        {
+            if (getDurationCompleted != null)
+                getDurationCompleted(duration);
+        }
+    }
+
+}
