@@ -20,9 +20,8 @@ namespace PlayerCore
 
         void sequence_LoadCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
-            // GetLength is read as TimeSpan ticks, which are 100 ns units. It must be read before
-            // Dispose, since the sequence is released right after.
-            TimeSpan time = new TimeSpan(((Sequence)sender).GetLength());
+            // The length must be read before Dispose, since the sequence is released right after.
+            TimeSpan time = TimeSpan.FromSeconds(((Sequence)sender).GetSeconds());
             ((Sequence)sender).Dispose();
             this.NotifyCompleted(time);
         }
