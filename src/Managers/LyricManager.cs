@@ -33,7 +33,7 @@ namespace PlayerCore.Managers
 		private void NotifyLyricSyncGot(Lyric lyric)
 		{
 			if (LyricSyncGot != null)
-				if(lyric.TrackNumber == lyricTrackNum)
+				if(lyric.TrackNumber == LyricTrackNum)
 					LyricSyncGot(lyric);
 		}
 
