@@ -56,6 +56,33 @@ namespace PlayerCore.Tests
             done.Task.GetAwaiter().GetResult();
         }
 
+        /// <summary>
+        /// Runs the body with a new player, disposed after it.
+        /// </summary>
+        public static void RunWithPlayer(Func<MultiPlayerCore, Task> body)
+        {
+            Run(async () =>
+            {
+                using (MultiPlayerCore player = new MultiPlayerCore())
+                    await body(player);
+            });
+        }
+
+        /// <summary>
+        /// Plays the loaded file until CurrentTrackCompleted and gives the seconds it took.
+        /// </summary>
+        public static async Task<double> PlayToEnd(MultiPlayerCore player)
+        {
+            bool completed = false;
+            EventHandler handler = (sender, e) => completed = true;
+            player.CurrentTrackCompleted += handler;
+            Stopwatch watch = Stopwatch.StartNew();
+            player.Play();
+            await Until(() => completed);
+            player.CurrentTrackCompleted -= handler;
+            return watch.Elapsed.TotalSeconds;
+        }
+
         public static async Task Until(Func<bool> condition, int timeoutMilliseconds = 5000)
         {
             Stopwatch watch = Stopwatch.StartNew();
