@@ -20,7 +20,7 @@ namespace Sanford.Multimedia.Midi
 
         public IMidiMessage MidiMessage { get; private set; }
 
-        public int AbsoluteTicks { get; private set; }
+        internal int AbsoluteTicks { get; private set; }
     }
 
     /// <summary>

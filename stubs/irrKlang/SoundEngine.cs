@@ -11,9 +11,7 @@ namespace IrrKlang
 {
     public enum StreamMode
     {
-        AutoDetect,
-        Streaming,
-        NoStreaming
+        Streaming
     }
 
     public enum StopEventCause
