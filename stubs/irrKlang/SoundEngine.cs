@@ -45,7 +45,6 @@ namespace IrrKlang
     public class ISoundEngine
     {
         private readonly SynchronizationContext context = SynchronizationContext.Current;
-        private readonly List<ISoundSource> sources = new List<ISoundSource>();
         private readonly List<ISound> sounds = new List<ISound>();
         private Timer clock;
 
@@ -64,24 +63,21 @@ namespace IrrKlang
         /// </summary>
         public ISoundSource AddSoundSourceFromFile(string soundFileName, StreamMode mode, bool preload)
         {
-            ISoundSource source;
             try
             {
-                source = new ISoundSource(soundFileName, (uint)AudioFile.GetLength(soundFileName).TotalMilliseconds);
+                return new ISoundSource(soundFileName, (uint)AudioFile.GetLength(soundFileName).TotalMilliseconds);
             }
             catch (Exception)
             {
                 return null;
             }
-            lock (sources)
-                sources.Add(source);
-            return source;
         }
 
+        /// <summary>
+        /// A source holds only its name and length, so the engine keeps none to remove.
+        /// </summary>
         public void RemoveAllSoundSources()
         {
-            lock (sources)
-                sources.Clear();
         }
 
         public ISound Play2D(ISoundSource source, bool playLooped, bool startPaused, bool enableSoundEffects)
