@@ -313,6 +313,7 @@ namespace PlayerCore
         private void ResetEngine()
         {
             _state = PlayerState.Stopped;
+            _timer.Stop();
             if (_sound != null)
             {
                 _sound.Stop();
@@ -338,6 +339,8 @@ namespace PlayerCore
                     _sound.Dispose();
                 }
                 catch { }
+                // Play, progress and seek wait for the next sound instead of reaching this one.
+                _sound = null;
             }
         }
         #endregion

@@ -46,6 +46,15 @@ namespace PlayerCore.Tests
                 await Ui.Until(() => completed == 2, 2000);
                 await Task.Delay(200);
                 Assert.Equal(2, completed);
+
+                // A new load stops the old sound's progress, and Play waits for the new sound.
+                player.Play();
+                await Task.Delay(200);
+                count = progress.Count;
+                player.LoadAsync(new System.IO.FileInfo(Media.Wav(1.0)));
+                player.Play();
+                await Task.Delay(500);
+                Assert.Equal(count, progress.Count);
             });
         }
 
