@@ -269,10 +269,13 @@ namespace PlayerCore
 
         private void loadFileWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Rethrows the worker's exception on the completion thread, where the caller can catch
-            // it.
+            // The worker's exception is shown here, where no caller could catch it, and the player
+            // stays not ready.
             if (e.Error != null)
-                throw e.Error;
+            {
+                MessageBox.Show("This file cannot be read : " + e.Error.Message);
+                return;
+            }
 
             var soundSource = e.Result as ISoundSource;
             initSound(soundSource);
@@ -306,6 +309,9 @@ namespace PlayerCore
                 var file = e.Argument as FileInfo;
                 // Streaming mode reads the file as it plays instead of loading it all into memory.
                 var source = _audioEngine.AddSoundSourceFromFile(file.FullName, StreamMode.Streaming, false);
+                // The engine gives no source for a file it can't read.
+                if (source == null)
+                    throw new InvalidDataException(file.FullName);
                 e.Result = source;
             }
         }

@@ -172,7 +172,7 @@ namespace PlayerCore.Managers
 				return;
 			}
 			else
-				throw e.Error;
+				MessageBox.Show("This file cannot be read : " + e.Error.Message);
 		}
 
 		void	sequencer_Stopped(object sender, StoppedEventArgs e)

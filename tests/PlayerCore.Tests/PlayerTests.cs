@@ -43,9 +43,20 @@ namespace PlayerCore.Tests
                     };
                     closer.Start();
                     player.LoadAsync(new FileInfo("song.txt"));
-                    closer.Stop();
                     Assert.Contains(boxes, name => name.Contains("MessageBox"));
                     Assert.Equal(2, types.Count);
+
+                    // A damaged file is shown in a message box and leaves the player not ready.
+                    foreach (string extension in new[] { ".mid", ".wav" })
+                    {
+                        string damaged = Path.Combine(Path.GetTempPath(), "damaged" + extension);
+                        File.WriteAllText(damaged, "not a song");
+                        boxes.Clear();
+                        player.LoadAsync(new FileInfo(damaged));
+                        await Ui.Until(() => boxes.Any(name => name.Contains("MessageBox")));
+                        Assert.False(player.ReadyToStart);
+                    }
+                    closer.Stop();
                 }
             });
         }
