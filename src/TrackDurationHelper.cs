@@ -21,9 +21,11 @@ namespace PlayerCore
         void sequence_LoadCompleted(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
             // The length must be read before Dispose, since the sequence is released right after.
+            // A load that failed or was cancelled has no length to report.
             TimeSpan time = TimeSpan.FromSeconds(((Sequence)sender).GetSeconds());
             ((Sequence)sender).Dispose();
-            this.NotifyCompleted(time);
+            if (e.Error == null && !e.Cancelled)
+                this.NotifyCompleted(time);
         }
 
         public event DurationEventHandler GetDurationCompleted

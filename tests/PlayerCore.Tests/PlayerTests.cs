@@ -62,13 +62,16 @@ namespace PlayerCore.Tests
         }
 
         [Fact]
-        public void TrackDurationHelperGivesAMidiFilesLengthInSeconds()
+        public void TrackDurationHelperGivesAMidiFilesLengthInSecondsAndNoneForAMissingFile()
         {
             Ui.Run(async () =>
             {
                 TrackDurationHelper helper = new TrackDurationHelper();
                 System.TimeSpan? duration = null;
                 helper.GetDurationCompleted += d => duration = d;
+                helper.GetDurationOfFileAsync(Path.Combine(Path.GetTempPath(), "missing.mid"));
+                await Task.Delay(300);
+                Assert.Null(duration);
                 helper.GetDurationOfFileAsync(Media.Song(".mid"));
                 await Ui.Until(() => duration != null);
                 Assert.Equal(1.5, duration.Value.TotalSeconds, 3);
