@@ -55,9 +55,9 @@ namespace PlayerCore.Managers
         public void StopChannel(OutputDevice device, int midiChannel)
         {
             // The flag is set before sending zero, so later SetVolume calls keep the channel
-            // silent.
+            // silent; the stored volume is kept for StartChannel.
             stopped[midiChannel] = true;
-            this.setVolume(device, 0, midiChannel);
+            device.Send(new ChannelMessage(ChannelCommand.Controller, midiChannel, VALUE_PARAM_VOLUME, 0, midiChannel));
         }
 
         public void StartChannel(OutputDevice device, int midiChannel)
