@@ -231,7 +231,7 @@ namespace PlayerCore
             // Stops and resets any song still playing before another one is loaded.
             FullStop();
             
-            state = PlayerState.Playing;
+            state = PlayerState.Stopped;
 
             // Cleared before loading so Play does nothing until FileLoaded sets it back to true.
             readyToStart = false;

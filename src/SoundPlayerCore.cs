@@ -83,9 +83,9 @@ namespace PlayerCore
                 ReadyToStart = false;
                 ResetEngine();
 
-                // State is set to Playing while loading, even though the sound starts paused;
-                // ResetEngine has just set Stopped.
-                _state = PlayerState.Playing;
+                // The state stays Stopped while loading, as ResetEngine has just set it: the sound
+                // starts paused and waits for Play.
+                _state = PlayerState.Stopped;
 
                 _loadFileWorker.RunWorkerAsync(file);
             }
