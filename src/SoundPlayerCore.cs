@@ -95,10 +95,11 @@ namespace PlayerCore
         {
             if (_sound != null)
             {
-                // A sound that played to its end can't be resumed, so a new one is made from the
-                // kept source.
+                // A sound that played to its end can't be resumed, so it is released and a new one
+                // is made from the kept source.
                 if (_sound.Finished)
                 {
+                    _sound.Dispose();
                     initSound(_soundSource);
                 }
                 _sound.Paused = false;
