@@ -194,6 +194,8 @@ namespace PlayerCore
             _timer.Stop();
             _timer.Dispose();
             ResetEngine();
+            _audioEngine.Dispose();
+            _loadFileWorker.Dispose();
         }
         #endregion
 

@@ -92,6 +92,19 @@ namespace IrrKlang
             return sound;
         }
 
+        /// <summary>
+        /// Stops the clock that ends the sounds.
+        /// </summary>
+        public void Dispose()
+        {
+            lock (sounds)
+            {
+                if (clock != null)
+                    clock.Dispose();
+                clock = null;
+            }
+        }
+
         private void FinishSounds()
         {
             List<ISound> playing;
