@@ -137,7 +137,7 @@ namespace PlayerCore
         #region tempo
         public ITempoManager TempoManager
         {
-            get { return sequencerManager.TempoManager as ITempoManager; }
+            get { return sequencerManager.TempoManager; }
         }
         #endregion
 

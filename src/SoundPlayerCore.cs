@@ -280,8 +280,7 @@ namespace PlayerCore
                 return;
             }
 
-            var soundSource = e.Result as ISoundSource;
-            initSound(soundSource);
+            initSound(e.Result as ISoundSource);
             ReadyToStart = true;
         }
 

@@ -114,7 +114,7 @@ namespace PlayerCore.Managers
 		{
 			// Muting turns NoteOn into NoteOff for the same note rather than dropping it, so the
 			// stream stays consistent when a track is switched back on.
-			if (message.Command == ChannelCommand.NoteOn && _activatedTracks.ContainsKey(((ShortMessage)message).TrackNumber) && !_activatedTracks[((ShortMessage)message).TrackNumber])
+			if (message.Command == ChannelCommand.NoteOn && _activatedTracks.ContainsKey(message.TrackNumber) && !_activatedTracks[message.TrackNumber])
 			{
 				this.builder.Initialize(message);
 				this.builder.Command = ChannelCommand.NoteOff;
@@ -126,15 +126,15 @@ namespace PlayerCore.Managers
 
 			// Updates the instrument only when a track name is already known, and reports it
 			// through TrackNameChanged.
-			if (message.Command == ChannelCommand.ProgramChange && _trackOutputAllocation.ContainsKey(((ShortMessage)message).TrackNumber))
+			if (message.Command == ChannelCommand.ProgramChange && _trackOutputAllocation.ContainsKey(message.TrackNumber))
 			{
-				int midiChannelUsedForThisMessage = _trackOutputAllocation[((ShortMessage)message).TrackNumber];
+				int midiChannelUsedForThisMessage = _trackOutputAllocation[message.TrackNumber];
 
-				if (_midiChannelInstrument.ContainsKey(midiChannelUsedForThisMessage) && _trackNames.ContainsKey(((ShortMessage)message).TrackNumber))
+				if (_midiChannelInstrument.ContainsKey(midiChannelUsedForThisMessage) && _trackNames.ContainsKey(message.TrackNumber))
 				{
 					_midiChannelInstrument[midiChannelUsedForThisMessage] = GetInstrumentName(message.Data1);
 
-					notifyTrackNameChanged(_trackNames[((ShortMessage)message).TrackNumber], ((ShortMessage)message).TrackNumber, _midiChannelInstrument[midiChannelUsedForThisMessage]);
+					notifyTrackNameChanged(_trackNames[message.TrackNumber], message.TrackNumber, _midiChannelInstrument[midiChannelUsedForThisMessage]);
 				}
 			}
 
