@@ -35,7 +35,7 @@ namespace PlayerCore.Managers
         /// Volume applied to all 16 channels while ForceVolume is on; 0 to 127, rescaled from
         /// VolumePercentage.
         /// </summary>
-        private int midiVolume = 127; //max value for volume, no event is sent because 127 is the default value
+        private int midiVolume = VolumeHelper.VOLUME_MAX; //max value for volume, no event is sent because 127 is the default value
         /// <summary>
         /// Dictionary containing the last volume channel event.
         /// Key : Channel
@@ -71,13 +71,13 @@ namespace PlayerCore.Managers
         /// </summary>
         public void Reset()
         {
-            midiVolume = 127;
+            midiVolume = VolumeHelper.VOLUME_MAX;
             lastVolumeInFile.Clear();
             // Fills all 16 MIDI channels with 127, so unforcing resets every channel even when the
             // file never sets a volume.
             for (int i = 0; i < 16; i++)
             {
-                lastVolumeInFile.Add(i, 127);
+                lastVolumeInFile.Add(i, VolumeHelper.VOLUME_MAX);
             }
         }
 
@@ -143,7 +143,7 @@ namespace PlayerCore.Managers
 
             // Maps 0..100 to 0..127; for example 50% gives 63.5, which Convert.ToInt32 rounds to
             // even, 64.
-            midiVolume = Convert.ToInt32(percentage * 127d / 100d);
+            midiVolume = Convert.ToInt32(percentage * VolumeHelper.VOLUME_MAX / 100d);
 
             if (forceVolume)
             {

@@ -218,10 +218,9 @@ namespace PlayerCore.Managers
 			// Channel volume (controller 11) is handed to the volume manager and never sent to the
 			// device directly.
 			if(message.Command == ChannelCommand.Controller)
-				if(message.Command == ChannelCommand.Controller)
 				{
 					byte[] messageInBytes = message.GetBytes();
-					if (messageInBytes.Length > 3 && messageInBytes[1] == 11)
+					if (messageInBytes.Length > 3 && messageInBytes[1] == VolumeHelper.VALUE_PARAM_VOLUME)
 					{
 						volumeManager.VolumeModificationGot(message);
 						return;
