@@ -52,8 +52,8 @@ namespace PlayerCore
         {
             // Picks the track with the most meta events, and a tie keeps the earlier track. The
             // result is -1 unless that track has at least 11 meta events.
-            int i_maxTrack = 0;
-            int maxTrack = 0;
+            int maxMetaTrack = 0;
+            int maxMetaCount = 0;
             for (int i = 0; i < sequence.Count; i++)
             {
                 Track t = sequence[i];
@@ -68,17 +68,17 @@ namespace PlayerCore
                         ct++;
                 }
 
-                if (ct > maxTrack)
+                if (ct > maxMetaCount)
                 {
-                    maxTrack = ct;
-                    i_maxTrack = i;
+                    maxMetaCount = ct;
+                    maxMetaTrack = i;
                 }
 
             }
 
             //on tolere pas moins de 10 lyrics
-            if (maxTrack > 10)
-                return i_maxTrack;
+            if (maxMetaCount > 10)
+                return maxMetaTrack;
             else
                 return -1;
         }

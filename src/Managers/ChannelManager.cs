@@ -62,16 +62,16 @@ namespace PlayerCore.Managers
 			IEnumerator<MidiEvent> enumerator = sequence[trackId].Iterator().GetEnumerator();
 			// Counts start at 0 on first sight, so a channel seen once scores 0 and one seen three
 			// times scores 2.
-			Dictionary<int, int> usedTracks = new Dictionary<int, int>();
+			Dictionary<int, int> usedChannels = new Dictionary<int, int>();
 			while (enumerator.MoveNext())
 			{
 				if (enumerator.Current.MidiMessage.MessageType == MessageType.Channel)
 				{
 					ChannelMessage message = enumerator.Current.MidiMessage as ChannelMessage;
-					if (usedTracks.ContainsKey(message.MidiChannel))
-						usedTracks[message.MidiChannel]++;
+					if (usedChannels.ContainsKey(message.MidiChannel))
+						usedChannels[message.MidiChannel]++;
 					else
-						usedTracks.Add(message.MidiChannel, 0);
+						usedChannels.Add(message.MidiChannel, 0);
 
 					// A later program change on the same channel overwrites the earlier one, so
 					// the last one in the track wins, and a later track can overwrite an earlier
@@ -88,18 +88,18 @@ namespace PlayerCore.Managers
 
 			// Only a strictly greater count replaces the choice, so on a tie the first channel in
 			// key order is kept; with all counts 0 the result is channel 0.
-			int max=0, trackUsed=0;
-			foreach (int key in usedTracks.Keys)
+			int max=0, channelUsed=0;
+			foreach (int key in usedChannels.Keys)
 			{
-				if (usedTracks[key] > max)
+				if (usedChannels[key] > max)
 				{
-					max = usedTracks[key];
-					trackUsed = key;
+					max = usedChannels[key];
+					channelUsed = key;
 				}
 			}
 
 			// Add throws on a duplicate key, which is why Init clears the table first.
-			_trackOutputAllocation.Add(trackId, trackUsed);
+			_trackOutputAllocation.Add(trackId, channelUsed);
 
 		}
 

@@ -29,9 +29,9 @@ namespace PlayerCore.Managers
 		/// When the file changes tempo, the new value becomes the base and the user's percentage is
 		/// applied again, so tempo changes in the file do not cancel the speed setting.
 		/// </summary>
-		private void sequencer_TempoChanged(int obj)
+		private void sequencer_TempoChanged(int tempo)
 		{
-			initialTempo = obj;
+			initialTempo = tempo;
 			TempoPercent = currentTempoPercent;
 		}
 		#endregion
