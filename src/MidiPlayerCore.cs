@@ -230,8 +230,6 @@ namespace PlayerCore
         {
             // Stops and resets any song still playing before another one is loaded.
             FullStop();
-            
-            state = PlayerState.Stopped;
 
             // Cleared before loading so Play does nothing until FileLoaded sets it back to true.
             readyToStart = false;

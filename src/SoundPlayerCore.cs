@@ -83,10 +83,6 @@ namespace PlayerCore
                 ReadyToStart = false;
                 ResetEngine();
 
-                // The state stays Stopped while loading, as ResetEngine has just set it: the sound
-                // starts paused and waits for Play.
-                _state = PlayerState.Stopped;
-
                 _loadFileWorker.RunWorkerAsync(file);
             }
         }
